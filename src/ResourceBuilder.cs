@@ -69,7 +69,7 @@ namespace selroRa.Core
                 // Skips the main executable, found by the app folder name without its extension,
                 // since it is signed separately.
                 if (executableName == relativePath) continue;
-                if (relativePath == "_CodeSignature") continue;
+                if (relativePath.StartsWith(CodeSignatureDir + "/")) continue;
 
                 var dict = new PDictionary();
                 dict.Add(HashKey, new PData(GetHashBinary(fullPath)));

@@ -1,0 +1,8 @@
+namespace selroRa.Core
+{
+    public enum BundleType
+    {
+        Application,
+        Framework
+    }
+}

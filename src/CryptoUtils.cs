@@ -1,0 +1,15 @@
+using System;
+
+namespace selroRa.Core
+{
+    public static class CryptoUtils
+    {
+        /// <summary>
+        /// Turns a hex digest into its raw bytes.
+        /// </summary>
+        public static byte[] HexToBase64(string hex)
+        {
+            return Convert.FromHexString(hex);
+        }
+    }
+}

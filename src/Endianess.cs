@@ -1,0 +1,8 @@
+namespace selroRa.Core
+{
+    public enum Endianess
+    {
+        LittleEndian,
+        BigEndian
+    }
+}
