@@ -100,7 +100,8 @@ namespace selroRa.Core
             var relpath = Uri.UnescapeDataString(new Uri(sourceAppPath).MakeRelativeUri(new Uri(path)).ToString().Replace('/', Path.DirectorySeparatorChar));
 
             // Removes the leading "Root.app/" so that "Root.app/img/a.png" becomes "img/a.png".
-            relpath = relpath.Replace(string.Format("{0}{1}", root, Path.DirectorySeparatorChar), string.Empty);
+            var prefix = string.Format("{0}{1}", root, Path.DirectorySeparatorChar);
+            if (relpath.StartsWith(prefix, StringComparison.Ordinal)) relpath = relpath.Substring(prefix.Length);
             relpath = relpath.Replace(Path.DirectorySeparatorChar, '/');
 
             var rule = FindRule(relpath);
@@ -144,7 +145,7 @@ namespace selroRa.Core
             else hasher = new SHA1CryptoServiceProvider();
 
             // The hex digest is turned into raw bytes before it is stored as data.
-            return CryptoUtils.HexToBase64(GetHashHex(path, hasher));
+            using (hasher) return CryptoUtils.HexToBase64(GetHashHex(path, hasher));
         }
     }
 }
