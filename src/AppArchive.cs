@@ -1,5 +1,4 @@
 using System.IO;
-using System.IO.Compression;
 
 namespace selroRa.Core
 {

@@ -14,7 +14,7 @@ namespace selroRa.Core
 		{
 			using (var writer = new EndianessAwareWriter(new MemoryStream(), Endianess.BigEndian, false))
 			{
-				writer.WriteUInt32((uint)Magic);
+				writer.WriteUInt32(Magic);
 
 				var bytes = EmitBlob();
 

@@ -36,13 +36,10 @@ namespace selroRa.Core
 
             if (properties == null) return;
 
-            if (properties is PBoolean) {
-                var p = (properties as PBoolean);
+            if (properties is PBoolean p) {
                 if (!p.Value)
                     this.flags |= PathRuleFlags.OMITTED;
-            } else if (properties is PDictionary) {
-                var dict = (properties as PDictionary);
-
+            } else if (properties is PDictionary dict) {
                 foreach (var prop in dict)
                 {
                     // Non-boolean values become null here, and the conditional below relies on

@@ -133,9 +133,7 @@ namespace selroRa.Core
         private string GetHashHex(string path, HashAlgorithm hasher)
         {
             var hash = hasher.ComputeHash(File.ReadAllBytes(path));
-            var hex = BitConverter.ToString(hash).Replace("-", "").ToLower();
-
-            return hex;
+            return BitConverter.ToString(hash).Replace("-", "").ToLower();
         }
 
         private byte[] GetHashBinary(string path, bool sha256 = false)
