@@ -26,11 +26,11 @@ namespace selroRa.Core
         {
             var sourceDirInfo = new DirectoryInfo(ArchivePath);
 
-            string tempDirInfo = MakeTempDirectory();
+            string tempDir = MakeTempDirectory();
 
-            sourceDirInfo.CopyToRecursively(tempDirInfo);
+            sourceDirInfo.CopyToRecursively(tempDir);
 
-            return new ApplicationBundle(tempDirInfo);
+            return new ApplicationBundle(tempDir);
         }
     }
 }

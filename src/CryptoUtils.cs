@@ -7,7 +7,7 @@ namespace selroRa.Core
         /// <summary>
         /// Turns a hex digest into its raw bytes.
         /// </summary>
-        public static byte[] HexToBase64(string hex)
+        public static byte[] HexToBytes(string hex)
         {
             return Convert.FromHexString(hex);
         }

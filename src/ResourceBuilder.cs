@@ -143,7 +143,7 @@ namespace selroRa.Core
             else hasher = new SHA1CryptoServiceProvider();
 
             // The hex digest is turned into raw bytes before it is stored as data.
-            using (hasher) return CryptoUtils.HexToBase64(GetHashHex(path, hasher));
+            using (hasher) return CryptoUtils.HexToBytes(GetHashHex(path, hasher));
         }
     }
 }
